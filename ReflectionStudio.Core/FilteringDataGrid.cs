@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace Labs.Filtering
+{
+    public class FilteringDataGrid : DataGrid
+    {
+    }
+}
