@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OracleClient;
+using System.IO;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
 using Xunit;
 
 namespace WPFExcelReport.Tests
@@ -56,6 +59,65 @@ namespace WPFExcelReport.Tests
         public void QueryOfARangeWithoutOrdersIsEmpty()
         {
             Assert.Equal(0, Query("20250101", "20250131").Rows.Count);
+        }
+
+        private AB55GZ12Report Report(string PrintType)
+        {
+            AB55GZ12Report m_rpt = new AB55GZ12Report(dicParamater);
+            m_rpt.dsSource = new DataSet();
+            m_rpt.dsSource.Merge(Query("20261201", "20261231"));
+            m_rpt.PrintType = PrintType;
+            m_rpt.exAgent = new AB55GZ12Data(dicParamater).exAgent;
+            m_rpt.WriteExcelReport("EXCEL");
+            return m_rpt;
+        }
+
+        [Fact]
+        public void ReportWritesTheRowsIntoACopyOfTheTemplate()
+        {
+            AB55GZ12Report m_rpt = Report("JustExcel");
+
+            string strYMD = DateTime.Now.Year.ToString() + DateTime.Now.Month + DateTime.Now.Day;
+            string strFile = @"C:\intex.w\Report\Planning\织造\配纬统计" + strYMD + ".xls";
+            Assert.Equal(strFile, m_rpt.exAgent.strReportFile);
+            ISheet sheet;
+            using (FileStream fs = File.OpenRead(strFile))
+            {
+                sheet = new HSSFWorkbook(fs).GetSheetAt(0);
+            }
+            Assert.Equal("织造单号", sheet.GetRow(0).GetCell(0).StringCellValue);
+            Assert.Equal("剩余量", sheet.GetRow(0).GetCell(11).StringCellValue);
+            DataTable tbSource = m_rpt.dsSource.Tables["AB55GZ12"];
+            Assert.Equal(2, tbSource.Rows.Count);
+            for (int i = 0; i < tbSource.Rows.Count; i++)
+            {
+                IRow row = sheet.GetRow(i + 1);
+                for (int j = 0; j < m_rpt.columns.Count; j++)
+                {
+                    object value = tbSource.Rows[i][m_rpt.columns[j]];
+                    ICell cell = row.GetCell(j);
+                    Assert.Equal(value.ToString(), value is decimal ? cell.NumericCellValue.ToString() : cell.StringCellValue);
+                }
+            }
+            Assert.Null(sheet.GetRow(tbSource.Rows.Count + 1));
+            Assert.Empty(m_rpt.exAgent._app.Shown);
+            Assert.Empty(m_rpt.exAgent._app.Printed);
+        }
+
+        [Fact]
+        public void PreviewShowsTheSavedReport()
+        {
+            AB55GZ12Report m_rpt = Report("OpenExcel");
+            Assert.Equal(new[] { m_rpt.exAgent.strReportFile }, m_rpt.exAgent._app.Shown);
+            Assert.Empty(m_rpt.exAgent._app.Printed);
+        }
+
+        [Fact]
+        public void PrintPrintsTheSavedReport()
+        {
+            AB55GZ12Report m_rpt = Report("DirectPrint");
+            Assert.Equal(new[] { m_rpt.exAgent.strReportFile }, m_rpt.exAgent._app.Printed);
+            Assert.Empty(m_rpt.exAgent._app.Shown);
         }
     }
 }
