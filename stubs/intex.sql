@@ -13,8 +13,8 @@ CREATE TABLE ABAUFM (ABAAUFKRS TEXT, ABAAUFLFD TEXT, ABAAUFPOS TEXT, ABAAPOS TEX
     ABASSTKLG REAL, ABAVKAUFKRS TEXT, ABAVKAUFLFD TEXT, ABAVKAUFPOS TEXT);
 CREATE TABLE ABFOLGE (ABFMANDANT TEXT, ABFAUFKRS TEXT, ABFAUFLFD TEXT, ABFAUFPOS TEXT, ABFLIEFNR TEXT, ABFMANUELKZ TEXT);
 
--- Weaving orders: 123 and 124 are read for 20261201-20261231; 125 starts on the first day, 126 after
--- the end, 127 is closed; the warping order V1-200 is not 'W%'.
+-- Weaving orders: 123, 124 and 125 (which starts on the first day) are read for 20261201-20261231;
+-- 126 starts after the end, 127 is closed; the warping order V1-200 is not 'W%'.
 INSERT INTO ABPOS VALUES ('00', 'W1', '000123', '001', 'WE', 20261205, 'ART1', 'A ', 'F1', 50000, ' ');
 INSERT INTO ABPOS VALUES ('00', 'W1', '000124', '002', 'WE', 20261231, 'ART1', 'A ', 'F1', 50000, ' ');
 INSERT INTO ABPOS VALUES ('00', 'W1', '000125', '001', 'WE', 20261201, 'ART1', 'A ', 'F1', 50000, ' ');

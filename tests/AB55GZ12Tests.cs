@@ -38,7 +38,7 @@ namespace WPFExcelReport.Tests
         {
             DataTable tbResult = Query("20261201", "20261231");
 
-            Assert.Equal(2, tbResult.Rows.Count);
+            Assert.Equal(3, tbResult.Rows.Count);
             DataRow dwFirst = tbResult.Rows[0];
             Assert.Equal("W1-123-1", dwFirst["WEAVINGORDER"]);
             Assert.Equal("张三织造", dwFirst["LSNAME1"]);
@@ -53,6 +53,7 @@ namespace WPFExcelReport.Tests
             Assert.Equal("W1-124-2", dwSecond["WEAVINGORDER"]);
             Assert.Equal("", dwSecond["WARPINGORDER"]);
             Assert.Equal(0m, dwSecond["REQUIREMENT"]);
+            Assert.Equal("W1-125-1", tbResult.Rows[2]["WEAVINGORDER"]);
         }
 
         [Fact]
@@ -88,7 +89,7 @@ namespace WPFExcelReport.Tests
             Assert.Equal("织造单号", sheet.GetRow(0).GetCell(0).StringCellValue);
             Assert.Equal("剩余量", sheet.GetRow(0).GetCell(11).StringCellValue);
             DataTable tbSource = m_rpt.dsSource.Tables["AB55GZ12"];
-            Assert.Equal(2, tbSource.Rows.Count);
+            Assert.Equal(3, tbSource.Rows.Count);
             for (int i = 0; i < tbSource.Rows.Count; i++)
             {
                 IRow row = sheet.GetRow(i + 1);

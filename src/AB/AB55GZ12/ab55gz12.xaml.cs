@@ -308,7 +308,7 @@ namespace WPFExcelReport
                     " AND  GASA in ('732','733') AND GADISPOKZ = 'B' " +
                     "  AND ABPAUFKRS LIKE 'W%' " +
                     "  AND ABPERLKZ=' ' " +
-                    "  AND ABPSTARTDAT >:STARTDAT AND ABPSTARTDAT<=:ENDDAT" +
+                    "  AND ABPSTARTDAT >=:STARTDAT AND ABPSTARTDAT<=:ENDDAT" +
                     "  ORDER BY 1,2,3,4";
 
                 cmdRead.Parameters.Add("STARTDAT", OracleType.NVarChar).Value = strSTART;
