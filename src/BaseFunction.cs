@@ -45,7 +45,7 @@ namespace WPFExcelReport
             {
                 foreach (DataColumn dcData in tbData.Columns)
                 {
-                    if (dwData.IsNull(dcData))
+                    if (dwData.IsNull(dcData) && dcData.DataType != typeof(DateTime))
                     {
                         dwData[dcData] = dcData.DataType == typeof(string) ? (object)"" : 0;
                     }
