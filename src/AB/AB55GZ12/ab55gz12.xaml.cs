@@ -101,16 +101,16 @@ namespace WPFExcelReport
                 setUI.Clear();
                 setUI.AcceptChanges();
 
-                string strBYEAR = txtBYEAR.Text.ToString();
-                string strBMONTH = m_Data.Right("00" + txtBMONTH.Text.ToString(), 2);
-                string strBDAY = m_Data.Right("00" + txtBDAY.Text.ToString(), 2);
+                string strBYEAR = txtBYEAR.Text;
+                string strBMONTH = m_Data.Right("00" + txtBMONTH.Text, 2);
+                string strBDAY = m_Data.Right("00" + txtBDAY.Text, 2);
 
-                string strEYEAR = txtEYEAR.Text.ToString();
-                string strEMONTH = m_Data.Right("00" + txtEMONTH.Text.ToString(), 2);
-                string strEDAY = m_Data.Right("00" + txtEDAY.Text.ToString(), 2);
+                string strEYEAR = txtEYEAR.Text;
+                string strEMONTH = m_Data.Right("00" + txtEMONTH.Text, 2);
+                string strEDAY = m_Data.Right("00" + txtEDAY.Text, 2);
 
-                string strBDATE = strBYEAR + m_Data.Right("00" + strBMONTH, 2) + m_Data.Right("00" + strBDAY.ToString(), 2);
-                string strEDATE = strEYEAR + m_Data.Right("00" + strEMONTH, 2) + m_Data.Right("00" + strEDAY.ToString(), 2);
+                string strBDATE = strBYEAR + m_Data.Right("00" + strBMONTH, 2) + m_Data.Right("00" + strBDAY, 2);
+                string strEDATE = strEYEAR + m_Data.Right("00" + strEMONTH, 2) + m_Data.Right("00" + strEDAY, 2);
 
                 dwUI["WBSRTDATE"] = strBDATE;
                 dwUI["WBENTDATE"] = strEDATE;
