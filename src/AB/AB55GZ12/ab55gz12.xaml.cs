@@ -388,8 +388,6 @@ namespace WPFExcelReport
 
         public DataSet GetABAUFM(DataSet dsTarget, DataRow dwABPOS)
         {
-            string strTableName = "ABAUFM";
-
             try
             {
                 orlReadCommand = OracleDB.CreateCommand();
@@ -468,14 +466,12 @@ namespace WPFExcelReport
                     dsResult.Tables[0].TableName = strTableName;
 
                     string chinese = "" ;
-                    string english = "";
 
                     foreach (DataRow dr in dsResult.Tables["ABFOLGE"].Rows)
                     {
-                        english = "LSNAME1";
-                        byte[] temp = System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(dr[english].ToString().Trim());
+                        byte[] temp = System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(dr["LSNAME1"].ToString().Trim());
                         chinese = System.Text.Encoding.GetEncoding("gb2312").GetString(temp);
-                        dr[english] = chinese;
+                        dr["LSNAME1"] = chinese;
                         dwABPOS["LSNAME1"] = dr["LSNAME1"];
                     }
 
