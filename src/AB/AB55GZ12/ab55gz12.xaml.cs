@@ -259,7 +259,7 @@ namespace WPFExcelReport
         {
         }
 
-        public DataSet GetRawData(DataRow dwABPOS)
+        public DataSet GetRawData(DataRow dwUI)
         {
             DataSet dsAll = new DataSet();
             DataSet dsTemp = new DataSet();
@@ -267,8 +267,8 @@ namespace WPFExcelReport
 
             string chinese;
 
-            string strSTART = dwABPOS["WBSRTDATE"].ToString().Trim();
-            string strEND = dwABPOS["WBENTDATE"].ToString().Trim();
+            string strSTART = dwUI["WBSRTDATE"].ToString().Trim();
+            string strEND = dwUI["WBENTDATE"].ToString().Trim();
 
             try
             {
