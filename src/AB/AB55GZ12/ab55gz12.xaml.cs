@@ -342,9 +342,9 @@ namespace WPFExcelReport
                     dsTemp1 = new DataSet();
                     dsTemp1 = ImportDataTable(dsTemp1, tbParent);
 
-                    DataTable dtABAUFK = dsTemp1.Tables["AB55GZ12"];
+                    DataTable dtAB55GZ12 = dsTemp1.Tables["AB55GZ12"];
 
-                    foreach (DataRow dr in dtABAUFK.Rows)
+                    foreach (DataRow dr in dtAB55GZ12.Rows)
                     {
                         dsTemp1 = GetABAUFM(dsTemp1, dr);
                         
